@@ -22,15 +22,12 @@ public abstract class Play
 
     protected static GameManager Game => GameManager.Instance;
 
-    /// <summary>An object at (x, y), under parent when given, with a BoxCollider when box is set.</summary>
+    /// <summary>An object at local (x, y), under parent when given, with a BoxCollider when box is set.</summary>
     protected static GameObject Go(float x = 0f, float y = 0f, bool on = true, bool box = false, GameObject parent = null)
     {
         var g = new GameObject("object");
-        if (parent != null)
-        {
-            g.transform.SetParent(parent.transform);
-        }
-        g.transform.position = new Vector3(x, y);
+        g.transform.SetParent(parent?.transform);
+        g.transform.localPosition = new Vector3(x, y);
         if (box)
         {
             g.AddComponent<BoxCollider>();
