@@ -4,15 +4,6 @@ using Xunit;
 
 public class CleaningTests : Play
 {
-    /// <summary>A progress bar whose child 0 is the fill.</summary>
-    static void Bar(GameObject bar) => Go(parent: bar);
-
-    static GameObject Sprite(GameObject g)
-    {
-        g.AddComponent<tk2dSprite>();
-        return g;
-    }
-
     /// <summary>The spray sliding in, with its spray child, and three flying bees, each with its dead bee.</summary>
     static BeeSpray Bees()
     {
@@ -180,7 +171,7 @@ public class CleaningTests : Play
             Box(items[i], i * 2f - 2f, 2f, armed: false, on: true);
         }
         Box(tweezers.Tray, -5f, -1f, on: true);
-        var slots = Kids(tweezers.Tray, 3);
+        Kids(tweezers.Tray, 3);
         tweezers.IceCubes.transform.position = new Vector3(5f, 0f);
         var cap = Wire<CapScaleUpdown>(Go(2.03f, -2.89f, box: true));
         cap.Picker = tweezers.gameObject;
@@ -190,16 +181,7 @@ public class CleaningTests : Play
 
         foreach (int i in new[] { 1, 0, 1, 2 })
         {
-            bool armed = items[i].GetComponent<BoxCollider>().enabled;
-            Press(tweezers.gameObject);
-            Run(0.7f);
-            Move(items[i]);
-            Player.Frame();
-            Move(tweezers.Tray);
-            Player.Frame();
-            Release();
-            Assert.Equal(!armed, items[i].activeSelf);
-            Assert.Equal(items.Select(item => !item.activeSelf), slots.Select(slot => slot.activeSelf));
+            Carry(tweezers, tweezers.Tray, items, i);
         }
         Assert.False(tweezers.gameObject.activeSelf);
         Assert.True(tweezers.StarParticles.activeSelf && tweezers.LoadingAd.activeSelf);

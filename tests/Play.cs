@@ -36,10 +36,10 @@ public abstract class Play
         return g;
     }
 
-    /// <summary>n hidden children in order, each with a BoxCollider, armed or not, when box is set.</summary>
+    /// <summary>n hidden children in order, 2 apart, each with a BoxCollider, armed or not, when box is set.</summary>
     protected static GameObject[] Kids(GameObject parent, int n, bool box = false, bool armed = true)
     {
-        var kids = Enumerable.Range(0, n).Select(i => Go(i - n / 2f, 1f, false, box, parent)).ToArray();
+        var kids = Enumerable.Range(0, n).Select(i => Go(i * 2f - n, 1f, false, box, parent)).ToArray();
         foreach (var collider in kids.Select(k => k.GetComponent<BoxCollider>()).Where(c => c != null))
         {
             collider.enabled = armed;
@@ -124,7 +124,32 @@ public abstract class Play
         Release();
     }
 
+    /// <summary>Presses on the tool, lets the tray slide in, takes items[i] to the tray, releases;
+    /// the item goes only when it is the armed one, and the tray's child k shows once item k has gone.</summary>
+    protected static void Carry(Component tool, GameObject tray, GameObject[] items, int i)
+    {
+        bool armed = items[i].GetComponent<BoxCollider>().enabled;
+        Press(tool.gameObject);
+        Run(0.7f);
+        Move(items[i]);
+        Player.Frame();
+        Move(tray);
+        Player.Frame();
+        Release();
+        Assert.Equal(!armed, items[i].activeSelf);
+        Assert.Equal(items.Select(item => !item.activeSelf), items.Select((_, k) => tray.transform.GetChild(k).gameObject.activeSelf));
+    }
+
     protected static void Run(float seconds) => Player.Run(seconds);
+
+    /// <summary>A progress bar whose child 0 is the fill.</summary>
+    protected static void Bar(GameObject bar) => Go(parent: bar);
+
+    protected static GameObject Sprite(GameObject g)
+    {
+        g.AddComponent<tk2dSprite>();
+        return g;
+    }
 
     protected static void At(float x, float y, GameObject g)
     {
