@@ -150,9 +150,7 @@ public class CleaningTests : Play
         Assert.InRange(Fill(bottle.Pbar), 0.59f, 0.61f);
 
         bottle.gameObject.SetActive(false);
-        var ice = Tool<IceCubeScript>(2.22f, -3.44f);
-        Sprite(Box(ice.D8Effect, 0f, 0f, armed: false, on: true));
-        Bar(ice.Pbar);
+        var ice = Ice();
         Drag(ice, ice.D8Effect, 1f);
         At(2.22f, -3.44f, ice.gameObject);
         Drag(ice, ice.D8Effect, 1f);
@@ -165,11 +163,7 @@ public class CleaningTests : Play
         var tweezers = Tool<PickerCleaning>(2.03f, -2.89f);
         tweezers.GetComponent<BoxCollider>().enabled = false;
         Kids(tweezers.gameObject, 2, box: true, armed: false)[0].SetActive(true);
-        var items = new[] { tweezers.PickerStuff1, tweezers.PickerStuff2, tweezers.PickerStuff3 };
-        for (int i = 0; i < 3; i++)
-        {
-            Box(items[i], i * 2f - 2f, 2f, armed: false, on: true);
-        }
+        var items = Targets(tweezers.PickerStuff1, tweezers.PickerStuff2, tweezers.PickerStuff3);
         Box(tweezers.Tray, -5f, -1f, on: true);
         Kids(tweezers.Tray, 3);
         tweezers.IceCubes.transform.position = new Vector3(5f, 0f);
@@ -190,12 +184,19 @@ public class CleaningTests : Play
         Assert.Equal(-5f, X(tweezers.Tray), 3);
     }
 
-    [Fact]
-    public void IcePackHeldOverTheBruiseFadesItThenBringsTheInjection()
+    /// <summary>The ice pack at rest, the bruise whose collider Start arms, and the bar.</summary>
+    static IceCubeScript Ice()
     {
         var ice = Tool<IceCubeScript>(2.22f, -3.44f);
         Sprite(Box(ice.D8Effect, 0f, 0f, armed: false, on: true));
         Bar(ice.Pbar);
+        return ice;
+    }
+
+    [Fact]
+    public void IcePackHeldOverTheBruiseFadesItThenBringsTheInjection()
+    {
+        var ice = Ice();
         Drag(ice, ice.D8Effect, 3.4f);
         Assert.InRange(Alpha(ice.D8Effect), 0f, 0.01f);
         Assert.False(ice.gameObject.activeSelf || ice.Pbar.activeSelf || ice.D8Effect.activeSelf);
@@ -209,21 +210,17 @@ public class CleaningTests : Play
     {
         var syringe = Tool<InjectionCleaningScript>(2f, -3.92f);
         Show(Kids(syringe.gameObject, 3));
-        var points = new[] { syringe.InjectionPoint1, syringe.InjectionPoint2, syringe.InjectionPoint3 };
-        for (int i = 0; i < 3; i++)
-        {
-            Box(points[i], i * 2f - 2f, 2f, armed: false, on: true);
-        }
+        var points = Targets(syringe.InjectionPoint1, syringe.InjectionPoint2, syringe.InjectionPoint3);
         syringe.Lazer.transform.position = new Vector3(6f, 0f);
 
         foreach (int i in new[] { 1, 0, 2, 1, 2 })
         {
-            bool armed = points[i].GetComponent<BoxCollider>().enabled;
+            bool turn = points.Take(i).All(point => !point.activeSelf);
             Drag(syringe, points[i]);
             Run(2f);
-            Assert.Equal(!armed, points[i].activeSelf);
+            Assert.Equal(!turn, points[i].activeSelf);
             Run(0.6f);
-            if (i < 2 || !armed)
+            if (i < 2 || !turn)
             {
                 At(2f, -3.92f, syringe.gameObject);
             }
@@ -238,23 +235,19 @@ public class CleaningTests : Play
     {
         var laser = Tool<LazerScript>(3.58f, -6.592f);
         Go(on: false, box: true, parent: laser.gameObject);
-        var wounds = new[] { laser.Wound1, laser.Wound2, laser.Wound3 };
-        for (int i = 0; i < 3; i++)
-        {
-            Sprite(Box(wounds[i], i * 2f - 2f, 2f, armed: false, on: true));
-        }
+        var wounds = Targets(laser.Wound1, laser.Wound2, laser.Wound3).Select(Sprite).ToArray();
         Bar(laser.Pbar);
         laser.Tube.transform.position = new Vector3(6f, 0f);
 
         foreach (int i in new[] { 1, 0, 1, 2 })
         {
-            bool armed = wounds[i].GetComponent<BoxCollider>().enabled;
+            bool turn = wounds.Take(i).All(wound => !wound.activeSelf);
             Press(laser.gameObject);
             Move(wounds[i]);
             Run(3.4f);
             Release();
-            Assert.Equal(!armed, wounds[i].activeSelf);
-            Assert.Equal(armed ? 0.005f : 1f, Alpha(wounds[i]), 2);
+            Assert.Equal(!turn, wounds[i].activeSelf);
+            Assert.Equal(turn ? 0.005f : 1f, Alpha(wounds[i]), 2);
             if (i < 2)
             {
                 Assert.Equal(0f, Fill(laser.Pbar));
@@ -272,21 +265,10 @@ public class CleaningTests : Play
     {
         var tube = Tool<TubeDrag>(2.171205f, -3.62f);
         Go(on: false, parent: tube.gameObject);
-        var wounds = new[] { tube.WoundAfter1, tube.WoundAfter2, tube.WoundAfter3 };
-        for (int i = 0; i < 3; i++)
-        {
-            Sprite(Box(wounds[i], i * 2f - 2f, 2f, armed: false, on: true));
-        }
-
+        var wounds = Targets(tube.WoundAfter1, tube.WoundAfter2, tube.WoundAfter3).Select(Sprite).ToArray();
         foreach (int i in new[] { 1, 0, 1, 2 })
         {
-            bool armed = wounds[i].GetComponent<BoxCollider>().enabled;
-            Drag(tube, wounds[i]);
-            Run(2.8f);
-            Assert.True(wounds[i].activeSelf);
-            Run(0.2f);
-            Assert.Equal(!armed, wounds[i].activeSelf);
-            Assert.InRange(Alpha(wounds[i]), armed ? 0.05f : 1f, armed ? 0.15f : 1f);
+            Treat(tube, wounds, i);
         }
         Assert.False(tube.gameObject.activeSelf);
         Assert.True(tube.StarParticles.activeSelf && tube.NextButton.activeSelf && tube.BaloonParticles.activeSelf);

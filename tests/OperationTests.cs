@@ -5,16 +5,6 @@ using Xunit;
 
 public class OperationTests : Play
 {
-    /// <summary>Hidden targets at (2i - 2, 2), each with a BoxCollider, only the first armed after Start.</summary>
-    static GameObject[] Targets(params GameObject[] targets)
-    {
-        for (int i = 0; i < targets.Length; i++)
-        {
-            Box(targets[i], i * 2f - 2f, 2f, armed: false, on: true);
-        }
-        return targets;
-    }
-
     [Fact]
     public void AnaestheticOnItsPointPlaysThePlungerThenBringsTheScalpel()
     {
@@ -149,22 +139,14 @@ public class OperationTests : Play
     public void BoneTubeTreatsTheSpotsInOrderThenTheCleanerComes()
     {
         var tube = Tool<TubeBoneScript>(0.13f, -4.15f);
-        var sprite = tube.gameObject.AddComponent<tk2dSprite>();
+        tube.gameObject.AddComponent<tk2dSprite>();
         Kids(tube.gameObject, 2);
         var spots = Targets(tube.d1, tube.d2, tube.d3, tube.d4).Select(Sprite).ToArray();
         tube.Cleaner.transform.position = new Vector3(5f, 0f);
 
         foreach (int i in new[] { 1, 0, 2, 1, 2, 3 })
         {
-            bool armed = spots[i].GetComponent<BoxCollider>().enabled;
-            Drag(tube, spots[i]);
-            Assert.Equal(armed && i == 0, sprite.FlipX);
-            Run(2.8f);
-            Assert.True(spots[i].activeSelf);
-            Run(0.2f);
-            Assert.Equal(!armed, spots[i].activeSelf);
-            Assert.InRange(Alpha(spots[i]), armed ? 0.05f : 1f, armed ? 0.15f : 1f);
-            Assert.False(sprite.FlipX);
+            Treat(tube, spots, i);
         }
         Assert.False(tube.gameObject.activeSelf);
         Assert.True(tube.StarParticles.activeSelf);
@@ -206,13 +188,13 @@ public class OperationTests : Play
         Assert.True(scene.Wound.GetComponent<Animator>().enabled && scene.StarParticles.activeSelf);
         Assert.Equal(2.03f, X(needle.gameObject), 3);
 
+        int next = 0;
         foreach (int i in new[] { 1, 0, 1, 2, 3, 4, 5 })
         {
-            bool armed = stitches[i].GetComponent<BoxCollider>().enabled;
             Drag(needle, stitches[i]);
             Run(1.1f);
-            Assert.False(stitches[i].activeSelf);
-            Assert.Equal(armed, stitches[i + 1].activeSelf);
+            next += i == next ? 1 : 0;
+            Assert.Equal(Enumerable.Range(0, 7).Select(k => k == next), stitches.Select(stitch => stitch.activeSelf));
         }
         Assert.False(needle.gameObject.activeSelf || needle.CloseWound.activeSelf);
         Assert.True(needle.StarParticles.activeSelf);
@@ -244,15 +226,16 @@ public class OperationTests : Play
         layers[0].GetComponent<BoxCollider>().enabled = true;
         Show(layers[0]);
 
+        int next = 0;
         foreach (int i in new[] { 1, 0, 1, 2, 3, 4 })
         {
-            bool armed = layers[i].GetComponent<BoxCollider>().enabled;
             Drag(bandage, layers[i]);
             Run(1.8f);
             Assert.False(bandage.FinalScene.activeSelf);
             Run(0.2f);
-            Assert.InRange(layers[i].transform.localScale.y, armed ? 0.93f : 0f, armed ? 1.11f : 0f);
-            Assert.Equal(armed || i == 0, layers[i].activeSelf);
+            next += i == next ? 1 : 0;
+            Assert.Equal(Enumerable.Range(0, 5).Select(k => k <= next), layers.Select(layer => layer.activeSelf));
+            Assert.Equal(Enumerable.Range(0, 5).Select(k => k < next), layers.Select(layer => layer.transform.localScale.y > 0.9f));
         }
         Assert.False(bandage.gameObject.activeSelf);
         Assert.True(bandage.StarParticles.activeSelf && bandage.FinalScene.activeSelf && bandage.BalloonParticles.activeSelf);

@@ -125,10 +125,10 @@ public abstract class Play
     }
 
     /// <summary>Presses on the tool, lets the tray slide in, takes items[i] to the tray, releases;
-    /// the item goes only when it is the armed one, and the tray's child k shows once item k has gone.</summary>
+    /// the item goes only in its turn, and the tray's child k shows once item k has gone.</summary>
     protected static void Carry(Component tool, GameObject tray, GameObject[] items, int i)
     {
-        bool armed = items[i].GetComponent<BoxCollider>().enabled;
+        bool turn = items.Take(i).All(item => !item.activeSelf);
         Press(tool.gameObject);
         Run(0.7f);
         Move(items[i]);
@@ -136,11 +136,34 @@ public abstract class Play
         Move(tray);
         Player.Frame();
         Release();
-        Assert.Equal(!armed, items[i].activeSelf);
+        Assert.Equal(!turn, items[i].activeSelf);
         Assert.Equal(items.Select(item => !item.activeSelf), items.Select((_, k) => tray.transform.GetChild(k).gameObject.activeSelf));
     }
 
+    /// <summary>Drags the tool onto spots[i] and waits the 3 s it is parked there: in its turn the
+    /// spot fades and hides, out of turn it stays as it was.</summary>
+    protected static void Treat(Component tool, GameObject[] spots, int i)
+    {
+        bool turn = spots.Take(i).All(spot => !spot.activeSelf);
+        Drag(tool, spots[i]);
+        Run(2.8f);
+        Assert.True(spots[i].activeSelf);
+        Run(0.2f);
+        Assert.Equal(!turn, spots[i].activeSelf);
+        Assert.InRange(Alpha(spots[i]), turn ? 0.05f : 1f, turn ? 0.15f : 1f);
+    }
+
     protected static void Run(float seconds) => Player.Run(seconds);
+
+    /// <summary>Targets shown at (2i - 2, 2), each with a BoxCollider that the script arms in turn.</summary>
+    protected static GameObject[] Targets(params GameObject[] targets)
+    {
+        for (int i = 0; i < targets.Length; i++)
+        {
+            Box(targets[i], i * 2f - 2f, 2f, armed: false, on: true);
+        }
+        return targets;
+    }
 
     /// <summary>A progress bar whose child 0 is the fill.</summary>
     protected static void Bar(GameObject bar) => Go(parent: bar);
