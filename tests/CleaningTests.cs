@@ -59,7 +59,7 @@ public class CleaningTests : Play
     {
         var picker = Tool<PickerDrag>(2.51f, -2.73f);
         picker.gameObject.AddComponent<Animator>().enabled = false;
-        Kids(picker.gameObject, 3);
+        Show(Kids(picker.gameObject, 3)[0]);
         Box(picker.Cotton, 0f, 2f, on: true);
         Box(picker.Bottel, -2.2f, 0f, armed: false, on: true);
         Sprite(Box(picker.CottonEffect, 0f, -1f, armed: false, on: true));

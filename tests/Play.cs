@@ -53,8 +53,9 @@ public abstract class Play
         var script = g.AddComponent<T>();
         foreach (var field in typeof(T).GetFields().Where(f => f.FieldType == typeof(GameObject)))
         {
-            field.SetValue(script, Go(on: false));
-            ((GameObject)field.GetValue(script)).name = field.Name;
+            var wired = Go(on: false);
+            wired.name = field.Name;
+            field.SetValue(script, wired);
         }
         return script;
     }
