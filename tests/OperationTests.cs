@@ -91,14 +91,21 @@ public class OperationTests : Play
         Assert.Equal(-2.11f, X(second.gameObject), 3);
     }
 
+    /// <summary>The tool's children, the empty one shown; the tray off screen, its collider off until a
+    /// pick, with a slot for each item; and the items to pick.</summary>
+    static GameObject[] TrayStep(Component tool, int children, GameObject tray, params GameObject[] items)
+    {
+        Show(Kids(tool.gameObject, children)[0]);
+        Box(tray, -6f, -1f, armed: false, on: true);
+        Kids(tray, items.Length);
+        return Targets(items);
+    }
+
     [Fact]
     public void BonePiecesGoToTheTrayInOrderThenTheTubeComes()
     {
         var tool = Tool<PickerScriptBone>(0.76f, -4.12f);
-        Show(Kids(tool.gameObject, 2)[0]);
-        var pieces = Targets(tool.BonePiece1, tool.BonePiece2, tool.BonePiece3);
-        Box(tool.Tray, -6f, -1f, armed: false, on: true);
-        Kids(tool.Tray, 3);
+        var pieces = TrayStep(tool, 2, tool.Tray, tool.BonePiece1, tool.BonePiece2, tool.BonePiece3);
         tool.Tube.transform.position = new Vector3(5f, 0f);
         Run(0.8f);
         Assert.Equal("LogScreen BoneScene Loaded", DMAD.Instance.Calls.Single());
@@ -118,10 +125,7 @@ public class OperationTests : Play
     public void OldBonesGoToTheTrayInOrderThenThePluckerComes()
     {
         var tool = Tool<OldBonePlucker>(0.18f, -4.13f);
-        Show(Kids(tool.gameObject, 4)[0]);
-        var bones = Targets(tool.OldBone1, tool.OldBone2, tool.OldBone3);
-        Box(tool.Tray, -6f, -1f, armed: false, on: true);
-        Kids(tool.Tray, 3);
+        var bones = TrayStep(tool, 4, tool.Tray, tool.OldBone1, tool.OldBone2, tool.OldBone3);
         tool.Plucker.transform.position = new Vector3(5f, 0f);
 
         foreach (int i in new[] { 2, 0, 1, 2 })
