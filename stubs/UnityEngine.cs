@@ -299,7 +299,7 @@ namespace UnityEngine
         internal static Vector3 pointer;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
-        static bool pressing, releasing, held, loading;
+        static bool pressing, releasing, loading;
         static GameObject pressed;
         static int frames;
 
@@ -379,7 +379,7 @@ namespace UnityEngine
             doomed.Clear();
             keys.Clear();
             nextKeys.Clear();
-            pressing = releasing = held = loading = false;
+            pressing = releasing = loading = false;
             pressed = null;
             pointer = new Vector3();
             frames = 0;
@@ -458,17 +458,16 @@ namespace UnityEngine
             if (pressing)
             {
                 pressing = false;
-                held = true;
                 pressed = HitTest();
                 pressed?.SendMessage("OnMouseDown");
             }
             else if (releasing)
             {
-                releasing = held = false;
+                releasing = false;
                 pressed?.SendMessage("OnMouseUp");
                 pressed = null;
             }
-            else if (held)
+            else
             {
                 pressed?.SendMessage("OnMouseDrag");
             }
