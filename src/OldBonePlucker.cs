@@ -122,7 +122,7 @@ public class OldBonePlucker : MonoBehaviour
 					 transform.GetChild(1).gameObject.SetActive(false);
 					 transform.GetChild(2).gameObject.SetActive(false);
 					 transform.GetChild(3).gameObject.SetActive(false);
-					 Tray.GetComponent<BoxCollider>().enabled = true;
+					 Tray.GetComponent<BoxCollider>().enabled = false;
 				 if(count == 0)
 				 {
 					 OldBone2.GetComponent<BoxCollider>().enabled = true;

@@ -98,8 +98,7 @@ public class PickerCleaning : MonoBehaviour
             gameObject.transform.GetChild(1).gameObject.SetActive(true);
             PickerStuff3.GetComponent<BoxCollider>().enabled = false;
             PickerStuff3.SetActive(false);
-            // The third grab leaves child 1's collider as it is, so a drop relies on its state
-            // from the earlier grabs.
+            gameObject.transform.GetChild(1).GetComponent<BoxCollider>().enabled = true;
             count = 2;
         }
         // A drop counts only while an item is carried, so touching the tray with empty tweezers
@@ -113,6 +112,7 @@ public class PickerCleaning : MonoBehaviour
             Tray.transform.GetChild(count).gameObject.SetActive(true);
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.GetChild(1).gameObject.SetActive(false);
+            gameObject.transform.GetChild(1).GetComponent<BoxCollider>().enabled = false;
             // Only the next item is armed after each drop, which keeps the order 1, 2, 3.
             if (count == 0)
             {

@@ -138,8 +138,8 @@ public class PickerScriptBone : MonoBehaviour {
             count = 2;
         }
 
-        // Tray drop; it fires on every drag frame while overlapping, so the enable chain below
-        // decides what can follow.
+        // Tray drop; each pickup arms the tray's collider and the drop disarms it, so an empty tool
+        // passing over the tray drops nothing.
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(Tray.GetComponent<BoxCollider>().bounds) && Tray.GetComponent<BoxCollider>().enabled)
         {
             gameObject.GetComponent<AudioSource>().enabled = false;
@@ -149,7 +149,7 @@ public class PickerScriptBone : MonoBehaviour {
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.GetChild(1).gameObject.SetActive(false);
 
-            Tray.GetComponent<BoxCollider>().enabled = true;
+            Tray.GetComponent<BoxCollider>().enabled = false;
             if (count == 0)
             {
                 BonePiece2.GetComponent<BoxCollider>().enabled = true;

@@ -125,13 +125,15 @@ public abstract class Play
         Release();
     }
 
-    /// <summary>Presses on the tool, lets the tray slide in, takes items[i] to the tray, releases;
-    /// the item goes only in its turn, and the tray's child k shows once item k has gone.</summary>
+    /// <summary>Presses on the tool, lets the tray slide in, passes over it empty, takes items[i] to
+    /// it, releases; the item goes only in its turn, and the tray's child k shows once item k has gone.</summary>
     protected static void Carry(Component tool, GameObject tray, GameObject[] items, int i)
     {
         bool turn = items.Take(i).All(item => !item.activeSelf);
         Press(tool.gameObject);
         Run(0.7f);
+        Move(tray);
+        Player.Frame();
         Move(items[i]);
         Player.Frame();
         Move(tray);
