@@ -16,7 +16,7 @@ public class InjectionCleaningScript : MonoBehaviour
     private Vector3 ScreenPoint; //Variables to check the position values
     private Vector3 Offset;
     /// <summary>
-    /// IsDone stops OnMouseUp from snapping the syringe back while a completed hit is playing out.
+    /// IsDone stops a press, and OnMouseUp's snap back, while a completed hit is playing out.
     /// </summary>
     private bool IsDone; //IsDone is set to true after a true collision between draggable and target object
     /// <summary>
@@ -40,10 +40,13 @@ public class InjectionCleaningScript : MonoBehaviour
     // Function for mouse click 
     void OnMouseDown()
     {
+        // A press while an injection plays is ignored. onComplete and onComplete1 clear IsDone when
+        // it has finished, and every later press clears isDragging, so the next drag is handled.
+        if (IsDone)
+        {
+            return;
+        }
         InjectionPointer.SetActive(true);
-        // Both flags are cleared on every press, so a drag after a finished injection is handled
-        // again.
-        IsDone = false;
         isDragging = false;
         iTween.ScaleTo(gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", -128.6f, "time", 0.5f, "easetype", iTween.EaseType.linear));
@@ -127,6 +130,7 @@ public class InjectionCleaningScript : MonoBehaviour
     /// </summary>
     public void onComplete()
     {
+        IsDone = false;
         gameObject.GetComponent<AudioSource>().enabled = false;
         InjectionPoint1.GetComponent<BoxCollider>().enabled = false;
         InjectionPoint2.GetComponent<BoxCollider>().enabled = true;
@@ -140,6 +144,7 @@ public class InjectionCleaningScript : MonoBehaviour
     }
     public void onComplete1()
     {
+        IsDone = false;
         gameObject.GetComponent<AudioSource>().enabled = false;
         InjectionPoint2.GetComponent<BoxCollider>().enabled = false;
         InjectionPoint3.GetComponent<BoxCollider>().enabled = true;

@@ -88,9 +88,9 @@ public class PickerDrag : MonoBehaviour {
         if (gameObject.GetComponent<BoxCollider> ().bounds.Intersects (Bottel.GetComponent<BoxCollider> ().bounds) && Bottel.GetComponent<BoxCollider>().enabled)
         {
             gameObject.GetComponent<Animator> ().enabled = true;
-       // This is called on every drag frame while over the bottle, so AfterDip may be queued
-       // several times; it only sets fixed state, so repeats do the same thing.
+       // Disarming the bottle at once queues AfterDip only once.
        Invoke("AfterDip",3);
+       Bottel.GetComponent<BoxCollider>().enabled = false;
         }
 
         if (gameObject.GetComponent<BoxCollider> ().bounds.Intersects (CottonEffect.GetComponent<BoxCollider> ().bounds) && CottonEffect.GetComponent<BoxCollider>().enabled)

@@ -67,6 +67,8 @@ public class PickerRed : MonoBehaviour {
             if(Mathf.FloorToInt(Pbar.transform.GetChild(0).transform.localScale.y + 0.005f) == 1)
             {
                 this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                IsDone = true;
+                isDragging = true;
                 // Child 0 shows, then the tool slides off left and is hidden in onComplete.
                 iTween.MoveTo(this.gameObject, iTween.Hash("x",-7.0, "time", 0.7f, "easetype", iTween.EaseType.linear, "oncomplete", "onComplete", "oncompletetarget", this.gameObject));
                 Pbar.SetActive(false);
