@@ -23,13 +23,15 @@ public class InjectionOperationScript : MonoBehaviour {
 	
 	}
     /// <summary>
-    /// Unlike the other tools this one has no IsDone guard, so it can be grabbed again after the
-    /// injection.
+    /// A press while the injection plays is ignored; onComplete then slides the syringe away.
     /// </summary>
     void OnMouseDown()
     {
+        if (IsDone)
+        {
+            return;
+        }
         InjectionPoint.SetActive(true);
-        IsDone = false;
         isDragging = false;
         iTween.ScaleTo(this.gameObject, iTween.Hash(
                       "x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));

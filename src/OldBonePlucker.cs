@@ -138,9 +138,9 @@ public class OldBonePlucker : MonoBehaviour
 						 gameObject.SetActive(false);
 					 Plucker.SetActive(true);
 					 iTween.MoveTo(Plucker,iTween.Hash("x",.18f, "time",.7f,"easetype",iTween.EaseType.linear));
-					 // This object is hidden, so no message reaches it; Invoke still runs and calls
-					 // onComplete when the tray finishes sliding out, which then hides the tray.
-					 iTween.MoveTo(Tray,iTween.Hash("x",-5, "time",.7f,"easetype",iTween.EaseType.linear));
+					 // This object is hidden, so the oncomplete message does not reach it; Invoke still
+					 // runs and calls onComplete when the tray finishes sliding out, which hides the tray.
+					 iTween.MoveTo(Tray,iTween.Hash("x",-5, "time",.7f,"easetype",iTween.EaseType.linear, "oncomplete", "onComplete", "oncompletetarget", gameObject  ));
 					 Invoke("onComplete", .7f);
 				 } 
 				  gameObject.GetComponent<BoxCollider>().enabled = true;
