@@ -53,7 +53,7 @@ public class BandageScript : MonoBehaviour {
                 "z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
             // Dropping short of the target snaps the tool back to its rest spot; onComplete uses
             // the same spot.
-            this.gameObject.transform.position = new Vector3(2.4f, (float)-3.133, 0f);
+            this.gameObject.transform.position = new Vector3(2.4f, -3.133f, 0f);
         }
     }
    
@@ -148,7 +148,7 @@ public class BandageScript : MonoBehaviour {
         iTween.ScaleTo(this.gameObject, iTween.Hash(
                "x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(this.gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
-        this.gameObject.transform.position = new Vector3(2.4f, (float)-3.133, 0f);
+        this.gameObject.transform.position = new Vector3(2.4f, -3.133f, 0f);
     }
     /// <summary>
     /// Final step: stars, balloons and the final scene replace the bandage tool.

@@ -50,7 +50,7 @@ public class NeedelScript : MonoBehaviour {
                "x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
             iTween.RotateTo(this.gameObject, iTween.Hash(
                 "z", 30f, "time", 0.5f, "easetype", iTween.EaseType.linear));
-            this.gameObject.transform.position = new Vector3(2.03f, (float)-3.53, 0f);
+            this.gameObject.transform.position = new Vector3(2.03f, -3.53f, 0f);
         }
     }
    
@@ -133,7 +133,7 @@ public class NeedelScript : MonoBehaviour {
         iTween.ScaleTo(this.gameObject, iTween.Hash(
                "x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(this.gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
-        this.gameObject.transform.position = new Vector3(2.03f, (float)-3.53, 0f);
+        this.gameObject.transform.position = new Vector3(2.03f, -3.53f, 0f);
         // Cleared last, after the tool is back at rest, so a grab cannot happen mid-reset.
         IsDone = false;
     }

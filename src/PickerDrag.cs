@@ -39,10 +39,10 @@ public class PickerDrag : MonoBehaviour {
         {
             Pbar.SetActive(true);
         }
-        iTween.ScaleTo(gameObject.transform.GetChild(2).gameObject, iTween.Hash("x", (float)1, "y", (float)1, "time", 0.5f, "easetype", iTween.EaseType.linear));
+        iTween.ScaleTo(gameObject.transform.GetChild(2).gameObject, iTween.Hash("x", 1f, "y", 1f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-        iTween.ScaleTo(Cotton, iTween.Hash("x", (float)0.9, "y", (float)0.9, "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
+        iTween.ScaleTo(Cotton, iTween.Hash("x", 0.9f, "y", 0.9f, "time", 0.5f, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong));
     }
 
     void OnMouseUp()
@@ -55,7 +55,7 @@ public class PickerDrag : MonoBehaviour {
         }
         if(IsDone)
         {
-            iTween.ScaleTo(gameObject.transform.GetChild(2).gameObject, iTween.Hash("x", (float)0.8, "y", (float)0.8, "time", 0.5f, "easetype", iTween.EaseType.linear));
+            iTween.ScaleTo(gameObject.transform.GetChild(2).gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
 
             gameObject.transform.position = new Vector3(2.04f, -3.58f);
             Pbar.SetActive(false);
@@ -113,7 +113,7 @@ public class PickerDrag : MonoBehaviour {
 	    if(PerfumeBottel != null)
        {
         PerfumeBottel.SetActive(true);
-               iTween.MoveTo(PerfumeBottel, iTween.Hash("x", (float)1.88, "time", (float).7, "easetype", iTween.EaseType.linear));
+               iTween.MoveTo(PerfumeBottel, iTween.Hash("x", 1.88f, "time", .7f, "easetype", iTween.EaseType.linear));
 
        }
        }

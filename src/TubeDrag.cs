@@ -53,7 +53,7 @@ public class TubeDrag : MonoBehaviour {
          if(!IsDone)
          {
                TubePointer.SetActive(true);
-      iTween.ScaleTo(gameObject, iTween.Hash("x", (float)0.8, "y", (float)0.8, "time", 0.5f, "easetype", iTween.EaseType.linear));
+      iTween.ScaleTo(gameObject, iTween.Hash("x", 0.8f, "y", 0.8f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 52.6f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         ScreenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
         Offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
@@ -66,7 +66,7 @@ public class TubeDrag : MonoBehaviour {
          {
                TubePointer.SetActive(false);
                Pbar.SetActive(false);
-                iTween.ScaleTo(gameObject, iTween.Hash("x", (float)0.7, "y", (float)0.7, "time", 0.5f, "easetype", iTween.EaseType.linear));
+                iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         // This rest position is also used by OnComplete1 and OnComplete2, so change all three
         // together.
@@ -140,7 +140,7 @@ public class TubeDrag : MonoBehaviour {
       WoundAfter2.GetComponent<BoxCollider>().enabled= true;
             gameObject.transform.GetChild(0).gameObject.SetActive(false);
            gameObject.transform.position = new Vector3(2.171205f,-3.62f,0);
-      iTween.ScaleTo(gameObject, iTween.Hash("x", (float)0.7, "y", (float)0.7, "time", 0.5f, "easetype", iTween.EaseType.linear));
+      iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         WoundAfter1.SetActive(false);
          IsUpdate = false;
@@ -155,7 +155,7 @@ public class TubeDrag : MonoBehaviour {
       WoundAfter3.GetComponent<BoxCollider>().enabled= true;
        gameObject.transform.GetChild(0).gameObject.SetActive(false);
         gameObject.transform.position = new Vector3(2.171205f,-3.62f,0);
-                     iTween.ScaleTo(gameObject, iTween.Hash("x", (float)0.7, "y", (float)0.7, "time", 0.5f, "easetype", iTween.EaseType.linear));
+                     iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
          WoundAfter2.SetActive(false);
                   IsUpdate1 = false; 
@@ -170,7 +170,7 @@ public class TubeDrag : MonoBehaviour {
          IsDone = false;
           isDragging = false;
             gameObject.transform.GetChild(0).gameObject.SetActive(false);
-              iTween.ScaleTo(gameObject, iTween.Hash("x", (float)0.7, "y", (float)0.7, "time", 0.5f, "easetype", iTween.EaseType.linear));
+              iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         WoundAfter3.GetComponent<BoxCollider>().enabled = false;
          WoundAfter3.SetActive(false);
