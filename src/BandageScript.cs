@@ -65,8 +65,8 @@ public class BandageScript : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         // Only a layer whose collider is still enabled counts, so each layer can be wrapped once.
         if (this.gameObject.GetComponent<BoxCollider>().bounds.Intersects(Bandages.transform.GetChild(count).gameObject.GetComponent<BoxCollider>().bounds) && Bandages.transform.GetChild(count).gameObject.GetComponent<BoxCollider>().enabled)

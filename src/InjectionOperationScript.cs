@@ -58,8 +58,8 @@ public class InjectionOperationScript : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         // The point's collider must be enabled; Start enables it so the first drag can hit.
         if (this.gameObject.GetComponent<BoxCollider>().bounds.Intersects(InjectionPoint.GetComponent<BoxCollider>().bounds) && InjectionPoint.GetComponent<BoxCollider>().enabled)

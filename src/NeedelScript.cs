@@ -60,8 +60,8 @@ public class NeedelScript : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         // Each stitch child is enabled one at a time by onComplete, so only the current one can be
         // hit.

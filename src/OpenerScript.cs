@@ -49,8 +49,8 @@ public class OpenerScript : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         // Ends only on a hit with the enabled wound collider; otherwise the tool just follows the
         // pointer.

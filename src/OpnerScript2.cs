@@ -69,8 +69,8 @@ public class OpnerScript2 : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         if (this.gameObject.GetComponent<BoxCollider>().bounds.Intersects(WoundAfterCut.GetComponent<BoxCollider>().bounds) && WoundAfterCut.GetComponent<BoxCollider>().enabled)
         {

@@ -53,8 +53,8 @@ public class PickerRed : MonoBehaviour {
         {
             return;
         }
-        Vector3 newVector = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(newVector) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
         if (this.gameObject.GetComponent<BoxCollider>().bounds.Intersects(BloodEffect.GetComponent<BoxCollider>().bounds) && BloodEffect.GetComponent<BoxCollider>().enabled)
         {

@@ -93,8 +93,8 @@ public class PickerScriptBone : MonoBehaviour {
             return;
         }
 
-        Vector3 nextpos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(nextpos) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
 
         // The collider check stops a piece that was already taken from being picked again during

@@ -71,8 +71,8 @@ public class PointsEcgDrag : MonoBehaviour
             return;
         }
 
-        Vector3 nextpos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-        Vector3 curPosition = Camera.main.ScreenToWorldPoint(nextpos) + Offset;
+        Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
+        Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + Offset;
         transform.position = curPosition;
 
         if (gameObject.GetComponent<BoxCollider>().bounds.Intersects(CollisionPoint.GetComponent<BoxCollider>().bounds))
