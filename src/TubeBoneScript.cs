@@ -15,10 +15,10 @@ public class TubeBoneScript : MonoBehaviour {
     public GameObject d4;
     Vector3 ScreenPoint;
     Vector3 Offset;
-    bool IsUpdate;
-    bool IsUpdate1;
-    bool IsUpdate2;
-    bool IsUpdate3;
+    bool IsFading1;
+    bool IsFading2;
+    bool IsFading3;
+    bool IsFading4;
     bool IsDone;
     bool isDragging = false;
 
@@ -33,7 +33,7 @@ public class TubeBoneScript : MonoBehaviour {
     // Update is called once per frame
     void Update ()
     {
-        if (IsUpdate)
+        if (IsFading1)
         {
             // Lowers alpha by 0.005 per frame, so a spot needs 200 frames to go from 1 to 0 (about
             // 3.3 s at 60 fps). It is frame-rate bound, and the 3 s Invoke may hide the spot
@@ -42,16 +42,16 @@ public class TubeBoneScript : MonoBehaviour {
             
         }
 
-        if (IsUpdate1)
+        if (IsFading2)
         {
             d2.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, d2.GetComponent<tk2dSprite>().color.a - 0.005f);
         }
 
-        if (IsUpdate2)
+        if (IsFading3)
         {
             d3.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, d3.GetComponent<tk2dSprite>().color.a - 0.005f);
         }
-        if (IsUpdate3)
+        if (IsFading4)
         {
             d4.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, d4.GetComponent<tk2dSprite>().color.a - 0.005f);
         }
@@ -111,7 +111,7 @@ public class TubeBoneScript : MonoBehaviour {
             // d1 is the only spot that flips the sprite; OnComplete1 flips it back.
             gameObject.GetComponent<tk2dSprite>().FlipX = true;
             iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", .5f, "easetype", iTween.EaseType.linear));
-            IsUpdate = true;
+            IsFading1 = true;
             // d1 uses child 1 as its effect, while d2 to d4 use child 0, and each OnComplete hides
             // the matching one.
             gameObject.transform.GetChild(1).gameObject.SetActive(true);
@@ -128,7 +128,7 @@ public class TubeBoneScript : MonoBehaviour {
             TubePointer.SetActive(false);
             IsDone = true;
             isDragging = true;
-            IsUpdate1 = true;
+            IsFading2 = true;
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.position = new Vector3(0.8412f, 2.18f,0);
             Invoke("OnComplete2", 3f);
@@ -140,7 +140,7 @@ public class TubeBoneScript : MonoBehaviour {
             TubePointer.SetActive(false);
             IsDone = true;
             isDragging = true;
-            IsUpdate2 = true;
+            IsFading3 = true;
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.position = new Vector3(-1.528f, -0.3989f, 0);
             Invoke("OnComplete3", 3f);
@@ -153,7 +153,7 @@ public class TubeBoneScript : MonoBehaviour {
             TubePointer.SetActive(false);
             IsDone = true;
             isDragging = true;
-            IsUpdate3 = true;
+            IsFading4 = true;
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.position = new Vector3(1.0212f, -2.62f, 0);
             Invoke("OnComplete4", 3f);
@@ -178,7 +178,7 @@ public class TubeBoneScript : MonoBehaviour {
         iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", .5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", .5f, "easetype", iTween.EaseType.linear));
         d1.SetActive(false);
-        IsUpdate = false;
+        IsFading1 = false;
     }
 
     public void OnComplete2()
@@ -193,7 +193,7 @@ public class TubeBoneScript : MonoBehaviour {
         iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", .5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", .5f, "easetype", iTween.EaseType.linear));
         d2.SetActive(false);
-        IsUpdate1 = false;
+        IsFading2 = false;
     }
 
     public void OnComplete3()
@@ -208,7 +208,7 @@ public class TubeBoneScript : MonoBehaviour {
         iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", .5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", .5f, "easetype", iTween.EaseType.linear));
         d3.SetActive(false);
-        IsUpdate2 = false;
+        IsFading3 = false;
       
     }
 
@@ -226,7 +226,7 @@ public class TubeBoneScript : MonoBehaviour {
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", .5f, "easetype", iTween.EaseType.linear));
         d4.GetComponent<BoxCollider>().enabled = false;
         d4.SetActive(false);
-        IsUpdate3 = false;
+        IsFading4 = false;
         StarParticles.SetActive(true);
         gameObject.SetActive(false);
         Cleaner.SetActive(true);

@@ -16,9 +16,9 @@ public class TubeDrag : MonoBehaviour {
     public GameObject WoundAfter3;
     private Vector3 ScreenPoint;
     private Vector3 Offset;
-    private bool IsUpdate;
-    private bool IsUpdate1;
-    private bool IsUpdate2;
+    private bool IsFading1;
+    private bool IsFading2;
+    private bool IsFading3;
     private bool IsDone;
 
     void Start()
@@ -33,15 +33,15 @@ public class TubeDrag : MonoBehaviour {
     {
         // Each flag fades its wound by 0.005 alpha per frame, about 200 frames from full to clear,
         // and is cleared by its OnComplete after 3 seconds.
-        if(IsUpdate)
+        if(IsFading1)
         {
             WoundAfter1.GetComponent<tk2dSprite>().color = new Color (1f, 1f, 1f, WoundAfter1.GetComponent<tk2dSprite> ().color.a - 0.005f);
         }
-        if(IsUpdate1)
+        if(IsFading2)
         {
             WoundAfter2.GetComponent<tk2dSprite>().color = new Color (1f, 1f, 1f, WoundAfter2.GetComponent<tk2dSprite> ().color.a - 0.005f);
         }
-        if(IsUpdate2)
+        if(IsFading3)
         {
             WoundAfter3.GetComponent<tk2dSprite>().color = new Color (1f, 1f, 1f, WoundAfter3.GetComponent<tk2dSprite> ().color.a - 0.005f);
         }
@@ -91,7 +91,7 @@ public class TubeDrag : MonoBehaviour {
          {
           gameObject.GetComponent<AudioSource>().enabled = true;
             TubePointer.SetActive(false);
-          IsUpdate= true;
+          IsFading1= true;
           gameObject.transform.GetChild(0).gameObject.SetActive(true);
           // The tube snaps to a fixed spot over the wound rather than staying at the finger.
           gameObject.transform.position= new Vector3(1.1f,-0.67f,0);
@@ -108,7 +108,7 @@ public class TubeDrag : MonoBehaviour {
              TubePointer.SetActive(false);
           IsDone = true;
           isDragging = true;
-                IsUpdate1= true;
+                IsFading2= true;
                gameObject.transform.GetChild(0).gameObject.SetActive(true);
           gameObject.transform.position= new Vector3(-1.398f,1.5499f,0);
          Invoke("OnComplete2" , 3);
@@ -119,7 +119,7 @@ public class TubeDrag : MonoBehaviour {
           TubePointer.SetActive(false);
           IsDone = true;
           isDragging = true;
-                IsUpdate2= true;
+                IsFading3= true;
             gameObject.transform.GetChild(0).gameObject.SetActive(true);
             gameObject.transform.position= new Vector3(-1.108f, -1.74f,0);
          Invoke("OnComplete3" , 3);
@@ -143,7 +143,7 @@ public class TubeDrag : MonoBehaviour {
       iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         WoundAfter1.SetActive(false);
-         IsUpdate = false;
+         IsFading1 = false;
     }
     public void OnComplete2()
     {
@@ -158,7 +158,7 @@ public class TubeDrag : MonoBehaviour {
                      iTween.ScaleTo(gameObject, iTween.Hash("x", 0.7f, "y", 0.7f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
          WoundAfter2.SetActive(false);
-                  IsUpdate1 = false; 
+                  IsFading2 = false; 
     }
     /// <summary>
     /// The last wound ends the scene by hiding the tube and showing the next button and the
@@ -174,7 +174,7 @@ public class TubeDrag : MonoBehaviour {
         iTween.RotateTo(gameObject, iTween.Hash("z", 0f, "time", 0.5f, "easetype", iTween.EaseType.linear));
         WoundAfter3.GetComponent<BoxCollider>().enabled = false;
          WoundAfter3.SetActive(false);
-                IsUpdate2 = false;
+                IsFading3 = false;
                 StarParticles.SetActive(true);
                 gameObject.SetActive(false);
                 NextButton.SetActive(true);
