@@ -3,24 +3,24 @@ using UnityEngine;
 public class MusicControllar : MonoBehaviour {
 
     public static MusicControllar Instance;
-    MusicControllar[] _Instance;
+    MusicControllar[] _Instances;
     /// <summary>
     /// Every other copy is destroyed, so the newest one that runs Awake is the one kept, and its
     /// music carries across scene loads.
     /// </summary>
     void Awake () {
-        _Instance = FindObjectsOfType(typeof(MusicControllar)) as MusicControllar[];
-        for (int i = 0; i < _Instance.Length; i++)
+        _Instances = FindObjectsOfType(typeof(MusicControllar)) as MusicControllar[];
+        for (int i = 0; i < _Instances.Length; i++)
         {
-            if (_Instance[i] != this)
+            if (_Instances[i] != this)
             {
-                Destroy(_Instance[i].gameObject);
+                Destroy(_Instances[i].gameObject);
             }
         }
         DontDestroyOnLoad(gameObject);
     }
     /// <summary>
-    /// Not called in the code shown.
+    /// Nothing calls this; Awake keeps the newest copy instead.
     /// </summary>
     void InstantiateController()
     {
