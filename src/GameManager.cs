@@ -10,7 +10,7 @@ public class GameManager  {
     public int Home;
     public bool Cp;
     /// <summary>
-    /// Set only by OperationScene2 here.
+    /// Set only by LevelSelection.OperationScene2; StitchScene.NextButton reads it.
     /// </summary>
     public bool stictch;
     public int point;

@@ -86,8 +86,8 @@ public class PickerScriptBone : MonoBehaviour {
     void OnMouseDrag()
     {
 
-        // Set after a tray drop and never cleared in this class, so dragging stops until the
-        // object is re-enabled.
+        // Set after a tray drop, so the rest of that drag is ignored; OnMouseDown clears it on the
+        // next press.
         if (isDragging)
         {
             return;
