@@ -61,7 +61,7 @@ public class PickerRed : MonoBehaviour {
             // Each drag frame over the blood lowers its alpha by 0.005, so alpha 1 takes 200
             // frames to clear.
             BloodEffect.GetComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, BloodEffect.GetComponent<tk2dSprite>().color.a - 0.005f);
-            Pbar.transform.GetChild(0).transform.localScale = new Vector3(1f, Pbar.transform.GetChild(0).transform.localScale.y + 0.005f, 1f); ;
+            Pbar.transform.GetChild(0).transform.localScale = new Vector3(1f, Pbar.transform.GetChild(0).transform.localScale.y + 0.005f, 1f);
             // Adds 0.005 ahead, so at a bar height near 0.995 the floor reaches 1 and cleaning
             // ends.
             if(Mathf.FloorToInt(Pbar.transform.GetChild(0).transform.localScale.y + 0.005f) == 1)
